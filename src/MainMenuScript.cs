@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 public class MainMenuScript : MonoBehaviour 
 {
@@ -229,5 +230,10 @@ public class MainMenuScript : MonoBehaviour
 	public void RateusYes()
 	{
 		Rateus();
+	}
+
+	public void LoadLevel(string LevelName)
+	{
+		SceneManager.LoadScene(LevelName);
 	}
 }
