@@ -65,16 +65,16 @@ public class FruitScript : MonoBehaviour {
 
 		if (MoveBack == true) 
 		{
-			// This distance is never negative, so the fruit keeps moving toward its start after
-			// returning.
-			if (Vector2.Distance (transform.position, TargetPos) >= 0f) 
+			// Within 0.1 the fruit snaps to its start and the return ends, so the next drag is not
+			// pulled back.
+			if (Vector2.Distance (transform.position, TargetPos) >= 0.1f) 
 			{
 				transform.position = Vector2.MoveTowards (transform.position, TargetPos, 10f * Time.deltaTime);
 			}
 			else
 			{
 				MoveBack = false;
-
+				transform.position = TargetPos;
 			}
 		}
 	}
