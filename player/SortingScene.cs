@@ -45,7 +45,7 @@ public static class SortingScene
 		}
 		for (var i = 0; i < 4; i++)
 		{
-			Belts[i].Add<BeltScript>("PredecessorBelt", Belts[(i + 3) % 4]);
+			Belts[i].Add<BeltScript>("PredecessorBelt", Belts[(i + 1) % 4]);
 		}
 		Scenes.Make("LevelManager", 0f, 0f, null, "LevelManager").Add<SortingLevelManagerScript>("Items", Items, "Placeholders", Placeholders, "Particles", Scenes.Particles(),
 			"ItemIcons", Icons, "Shutter", Scenes.Make("Shutter", 0f, 4f).Draw("Shutter").Add<Animator>(), "Truck1", Trucks[0], "Truck2", Trucks[1],

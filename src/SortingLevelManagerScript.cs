@@ -231,8 +231,8 @@ public class SortingLevelManagerScript : MonoBehaviour {
 
 		GameObject.FindGameObjectWithTag("ADM").GetComponent<HeyZapScript>().ShowInterstitial();
 
-		// Counts a play and shows an interstitial, then loads the Silhouettes scene.
-		SceneManager.LoadScene("Silhouettes");
+		// Counts a play and shows an interstitial, then reloads this level.
+		SceneManager.LoadScene("Sorting");
 	}
 		
 }

@@ -86,3 +86,133 @@ public class FunnyStoreTests : Play
 		Assert.True(Vector2.Distance(new Vector2(0f, 4f), At(Fruit)) < 0.01f);
 	}
 }
+
+public class SilhouettesTests : Play
+{
+	/// <summary>Picks up the vegetable that the hand brings and washes it under the water.</summary>
+	static GameObject Wash()
+	{
+		var Veg = Live<VegScript>().Single();
+		Pointer("down", At(Veg));
+		Pointer("move", At("Water"));
+		Do("wait 2");
+		Assert.False(Veg.transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(Engine.Find("Boy").activeSelf);
+		return Veg;
+	}
+
+	[Fact]
+	public void WholeRoundWashesAndPlacesThreeVegetablesAndReturnsToMenu()
+	{
+		OpenLevel("Silhouettes");
+		for (var Placed = 0; Placed < 3; Placed++)
+		{
+			Do("wait 3.1");
+			Assert.True(Engine.Find("Hand").activeSelf);
+			var Place = Wash().GetComponent<VegScript>().PlaceHolder;
+			Assert.True(Said("WaterParticles plays particles"));
+			Pointer("move", At(Place));
+			Do("up");
+			Assert.Empty(Live<VegScript>());
+			Assert.Equal(1f, Place.GetComponent<SpriteRenderer>().color.a);
+		}
+		Do("wait 1");
+		Assert.True(Said("Silhouette1 plays animation POnLevelComplete"));
+		ReturnsToSelection(1f);
+	}
+
+	[Fact]
+	public void DirtyVegetableDoesNotSnapAndGoesBackIntoTheHand()
+	{
+		OpenLevel("Silhouettes");
+		Do("wait 2.1");
+		var Veg = Live<VegScript>().Single();
+		var Place = Veg.GetComponent<VegScript>().PlaceHolder;
+		Drag(At(Veg), At(Place));
+		Assert.NotEqual(At(Place), At(Veg));
+		Do("wait 1.5");
+		Assert.True(Engine.Find("Hand").activeSelf);
+		Assert.Same(Engine.Find("Hand").transform, Veg.transform.parent);
+		Wash();
+		Pointer("move", new Vector2(-3f, -3f));
+		Do("up", "wait 1.5");
+		Assert.Same(Engine.Find("Hand").transform, Veg.transform.parent);
+		Assert.Contains(Veg, Live<VegScript>());
+	}
+}
+
+public class SortingTests : Play
+{
+	static GameObject TruckFor(GameObject item, bool same)
+	{
+		return Live<TruckScript>().Single(t => (t.GetComponent<TruckScript>().TagToMatch == item.GetComponent<SortingItemScript>().TagToMatch) == same);
+	}
+
+	static GameObject[] OnBelt() { return Live<SortingItemScript>().Where(i => i.transform.parent == null).ToArray(); }
+
+	[Fact]
+	public void TwoWholeRoundsSortTheItemsAndReturnToMenu()
+	{
+		OpenLevel("Sorting");
+		for (var Round = 0; Round < 2; Round++)
+		{
+			Do("wait 7.5");
+			Assert.Equal(6, OnBelt().Length);
+			foreach (var Truck in Live<TruckScript>())
+			{
+				var Item = OnBelt().First(i => i.GetComponent<SortingItemScript>().TagToMatch == Truck.GetComponent<TruckScript>().TagToMatch);
+				Assert.Equal("Icon" + Item.transform.GetChild(0).name, Engine.Find(Truck.name + "Icon").GetComponent<SpriteRenderer>().sprite.name);
+			}
+			foreach (var Item in OnBelt())
+			{
+				Drag(At(Item), At(TruckFor(Item, true)));
+				Do("wait 0.3");
+				Assert.Same(TruckFor(Item, true).transform, Item.transform.parent);
+			}
+			Assert.True(Said("Shutter plays animation ShutterOpen"));
+			Do("wait 4.1");
+			Assert.True(At(Live<TruckScript>()[0]).x < -10f);
+			Assert.True(Said("Shutter plays animation ShutterClose"));
+		}
+		Assert.Empty(OnBelt());
+		ReturnsToSelection(0.5f);
+	}
+
+	[Fact]
+	public void WrongTruckOrElsewhereSendsTheItemBackToTheBelt()
+	{
+		OpenLevel("Sorting");
+		Do("wait 7");
+		foreach (var Target in new[] { "wrong truck", "elsewhere" })
+		{
+			var Item = OnBelt()[0];
+			Drag(At(Item), Target == "elsewhere" ? new Vector2(0f, 0f) : At(TruckFor(Item, false)));
+			Do("wait 1");
+			var Slot = Item.GetComponent<SortingItemScript>().PlaceHolder;
+			Assert.Null(Item.transform.parent);
+			Assert.True(Vector2.Distance(At(Slot), At(Item)) < 0.2f, Target);
+			var Before = At(Item).x;
+			Do("wait 0.2");
+			Assert.NotEqual(Before, At(Item).x);
+		}
+	}
+}
+
+public class RestartTests : Play
+{
+	[Fact]
+	public void RestartCountsAPlayShowsAnInterstitialAndReloadsTheSameLevel()
+	{
+		foreach (var Level in new[] { "Shapes", "MommyCake", "FunnyStore", "Silhouettes", "Sorting" })
+		{
+			Player.Start();
+			OpenLevel(Level);
+			var Interstitials = HZInterstitialAd.Shown;
+			Do("wait 1", "button LevelManager Restart", "wait 0.04");
+			Assert.Equal(Level, Engine.SceneName);
+			Assert.Equal(1, Prefs("NoOfPlays"));
+			Assert.Equal(Interstitials + 1, HZInterstitialAd.Shown);
+			Assert.Equal(0, Prefs("LoadFromPrevious"));
+		}
+	}
+}
