@@ -60,7 +60,6 @@ namespace Heyzap
 		public delegate void AdDisplayListener(string adState, string adTag);
 
 		static bool Loaded;
-		static AdDisplayListener Listener;
 
 		public static void Fetch()
 		{
@@ -74,9 +73,8 @@ namespace Heyzap
 		{
 			Loaded = false;
 			Engine.Say("rewarded video shown");
-			Listener?.Invoke("show", "");
 		}
 
-		public static void SetDisplayListener(AdDisplayListener listener) { Listener = listener; }
+		public static void SetDisplayListener(AdDisplayListener listener) { Engine.Say("rewarded video listener set"); }
 	}
 }

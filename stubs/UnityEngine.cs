@@ -90,8 +90,6 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
-		public int childCount { get { return Children.Count; } }
-
 		public Transform GetChild(int index) { return Children[index]; }
 
 		public void SetParent(Transform p)
@@ -195,11 +193,6 @@ namespace UnityEngine
 				value = Typed;
 			}
 			Info.SetValue(target, value);
-		}
-
-		public static object Get(object target, string field)
-		{
-			return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 		}
 
 		/// <summary>The scene's object of that name, active or not.</summary>

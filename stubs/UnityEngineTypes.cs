@@ -84,9 +84,7 @@ namespace UnityEngine
 		public AudioClip(string name) { this.name = name; }
 	}
 
-	public class Renderer : Behaviour { }
-
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Behaviour
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
@@ -110,9 +108,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-		public void Play() { isPlaying = true; Engine.Say(gameObject.name + " plays particles"); }
-		public void Stop() { isPlaying = false; Engine.Say(gameObject.name + " stops particles"); }
+		public void Play() { Engine.Say(gameObject.name + " plays particles"); }
+		public void Stop() { Engine.Say(gameObject.name + " stops particles"); }
 	}
 
 	public class Rigidbody2D : Component { }
@@ -188,7 +185,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Engine.FrameLength; } }
-		public static float time { get { return (float)Engine.Now; } }
 	}
 
 	public static class Mathf

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Heyzap;
 using UnityEngine;
 using Xunit;
@@ -17,7 +18,7 @@ public class MommyCakeTests : Play
 		Do("up", "wait 9.1");
 	}
 
-	static GameObject PlaceOf(GameObject topping) { return (GameObject)Engine.Get(topping.GetComponent<ToppingScript>(), "PlaceHolder"); }
+	static GameObject PlaceOf(GameObject topping) { return (GameObject)typeof(ToppingScript).GetField("PlaceHolder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(topping.GetComponent<ToppingScript>()); }
 
 	[Fact]
 	public void WholeRoundPlacesEveryToppingAndReturnsToMenu()
@@ -38,6 +39,21 @@ public class MommyCakeTests : Play
 		Assert.False(Engine.Find("Tray").GetComponent<SpriteRenderer>().enabled);
 		Assert.True(Said("Plate plays animation PlateMoveToCenter"));
 		ReturnsToSelection(0.1f);
+	}
+
+	[Fact]
+	public void DroppedToppingGoesBackAndTheCountFollowsTheBase()
+	{
+		BakeBase("Tube2");
+		var Toppings = Live<ToppingScript>();
+		Assert.Equal(17, Toppings.Length);
+		Assert.Equal(17, Engine.Find("LevelManager").GetComponent<CakeLevelManagerScript>().ToppingsCount);
+		var Start = At(Toppings[0]);
+		Pointer("down", Start);
+		Assert.True(PlaceOf(Toppings[0]).activeSelf);
+		Do("move 0 -4", "up", "wait 1");
+		Assert.Equal(Start, At(Toppings[0]));
+		Assert.False(PlaceOf(Toppings[0]).activeSelf);
 	}
 }
 

@@ -30,6 +30,16 @@ public abstract class Play
 		Do("up");
 	}
 
+	/// <summary>Drags a piece to a spot and lets go; gives where it was while held there.</summary>
+	protected static Vector2 DropAt(GameObject piece, Vector2 spot)
+	{
+		Pointer("down", At(piece));
+		Pointer("move", spot);
+		var Held = At(piece);
+		Do("up", "wait 1");
+		return Held;
+	}
+
 	protected static Vector2 At(GameObject shown) { return shown.transform.position; }
 
 	protected static Vector2 At(string name) { return At(Engine.Find(name)); }

@@ -22,21 +22,27 @@ public class ShapesTests : Play
 
 	static GameObject[] Outlines(GameObject cutter) { return Engine.Objects.Where(o => o.activeInHierarchy && o.name.StartsWith("Outline") && o.tag == cutter.GetComponent<ShapeScript>().ObjectTag.ToString()).ToArray(); }
 
-	/// <summary>Cuts a biscuit at each outline, then feeds each character its two biscuits.</summary>
-	[Fact]
-	public void WholeRoundFeedsFiveCharactersAndReturnsToMenu()
+	/// <summary>Drags each cutter onto each of its outlines that is left, and waits for the biscuit.</summary>
+	static void CutAll()
 	{
-		RollDough();
-		Assert.Equal(5, Live<ShapeScript>().Length);
 		foreach (var Cutter in Live<ShapeScript>())
 		{
-			Assert.Equal(2, Outlines(Cutter).Length);
 			foreach (var Outline in Outlines(Cutter))
 			{
 				Drag(At(Cutter), At(Outline));
 				Do("wait 2.5");
 			}
 		}
+	}
+
+	/// <summary>Cuts a biscuit at each outline, then feeds each character its two biscuits.</summary>
+	[Fact]
+	public void WholeRoundFeedsFiveCharactersAndReturnsToMenu()
+	{
+		RollDough();
+		Assert.Equal(5, Live<ShapeScript>().Length);
+		Assert.All(Live<ShapeScript>(), c => Assert.Equal(2, Outlines(c).Length));
+		CutAll();
 		Assert.Equal(10, Live<BuiscuitScript>().Length);
 		Do("wait 1.6");
 		Assert.False(Engine.Find("Drawer").activeSelf);
@@ -55,5 +61,25 @@ public class ShapesTests : Play
 		}
 		Assert.Empty(Live<CharScript>());
 		ReturnsToSelection(1f);
+	}
+
+	[Fact]
+	public void DroppedCuttersAndBiscuitsGoBackAndBiscuitsWaitForTheCharacters()
+	{
+		RollDough();
+		var Spot = new Vector2(7.5f, -4f);
+		var Cutter = Live<ShapeScript>()[0];
+		var Start = At(Cutter);
+		Assert.Equal(Spot, DropAt(Cutter, Spot));
+		Assert.Equal(Start, At(Cutter));
+		Drag(Start, At(Outlines(Cutter)[0]));
+		Do("wait 2.5");
+		var Biscuit = Live<BuiscuitScript>().Single();
+		var Lies = At(Biscuit);
+		Assert.Equal(Lies, DropAt(Biscuit, Spot));
+		CutAll();
+		Do("wait 1.6");
+		Assert.Equal(Spot, DropAt(Biscuit, Spot));
+		Assert.Equal(Lies, At(Biscuit));
 	}
 }
