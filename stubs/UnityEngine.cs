@@ -185,14 +185,7 @@ namespace UnityEngine
 		/// <summary>Sets a serialized field, private or not, as the scene file does.</summary>
 		public static void Set(object target, string field, object value)
 		{
-			var Info = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (Info.FieldType.IsArray && value is Array Given)
-			{
-				var Typed = Array.CreateInstance(Info.FieldType.GetElementType(), Given.Length);
-				Array.Copy(Given, Typed, Given.Length);
-				value = Typed;
-			}
-			Info.SetValue(target, value);
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 		}
 
 		/// <summary>The scene's object of that name, active or not.</summary>
