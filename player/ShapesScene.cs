@@ -15,7 +15,7 @@ public static class ShapesScene
 		var Shapes = Enum.GetNames(typeof(TagToCheck));
 		Scenes.Camera("ShapesMusic");
 		var Drawer = Scenes.Make("Drawer", 0f, 0f).Draw("Drawer").Add<Animator>();
-		var Roller = Scenes.Make("Roller", 0f, 2f, null, "Roller").Draw("Roller").Add<Animator>().Box(false).Add<RollerScript>();
+		var Roller = Scenes.Make("Roller", 0f, 2f, null, "Roller").Draw("Roller").Add<Animator>().Add<Rigidbody2D>().Box(false).Add<RollerScript>();
 		var Dough = Scenes.Make("Dough", 0f, -1f).Draw("Dough1").Sound("DoughDone").Box();
 		var SecondDough = Scenes.Make("SecondDough", 0f, 0f, Dough).Draw("Dough2");
 		SecondDough.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
@@ -24,7 +24,7 @@ public static class ShapesScene
 		var Biscuits = new GameObject[8];
 		for (var i = 0; i < 8; i++)
 		{
-			Characters[i] = Scenes.Make("Character" + Shapes[i], 0f, -2.2f, null, Shapes[i], false).Draw("Character" + Shapes[i]).Add<Animator>().Sound("Yum").Box().Add<CharScript>();
+			Characters[i] = Scenes.Make("Character" + Shapes[i], 0f, -2.2f, null, Shapes[i], false).Draw("Character" + Shapes[i]).Add<Animator>().Add<Rigidbody2D>().Sound("Yum").Box().Add<CharScript>();
 			Biscuits[i] = Engine.Prefab(Scenes.Make("Biscuit" + Shapes[i], 0f, 0f, null, Shapes[i]).Draw("Biscuit" + Shapes[i]).Box(false).Sound("Crunch").Add<BuiscuitScript>());
 		}
 		var Combinations = new GameObject[5];
@@ -37,7 +37,7 @@ public static class ShapesScene
 			{
 				var Shape = Choices[k][c];
 				var X = -6f + 3f * c;
-				Scenes.Make("Cutter" + Shapes[Shape], X, 3.5f, Combinations[k]).Draw("Cutter" + Shapes[Shape]).Add<Animator>("enabled", false).Sound("Cut").Box()
+				Scenes.Make("Cutter" + Shapes[Shape], X, 3.5f, Combinations[k]).Draw("Cutter" + Shapes[Shape]).Add<Animator>("enabled", false).Add<Rigidbody2D>().Sound("Cut").Box()
 					.Add<ShapeScript>("ObjectTag", (TagToCheck)Shape, "Buiscuit", Biscuits[Shape]);
 				Scenes.Make("Outline" + Shapes[Shape] + "1", X, 1.5f, Outlines[k], Shapes[Shape]).Draw("Outline" + Shapes[Shape]).Box();
 				Scenes.Make("Outline" + Shapes[Shape] + "2", X, 0f, Outlines[k], Shapes[Shape]).Draw("Outline" + Shapes[Shape]).Box();

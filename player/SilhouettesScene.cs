@@ -11,7 +11,7 @@ public static class SilhouettesScene
 	public static void Build()
 	{
 		Scenes.Camera("SilhouettesMusic");
-		Scenes.Make("Water", 0f, 2f, null, "Water").Draw("Water", 2f).Box(true, 2f, 2f);
+		Scenes.Make("Water", 0f, 2f, null, "Water").Draw("Water", 2f).Add<Rigidbody2D>().Box(true, 2f, 2f);
 		Scenes.Make("WaterParticles", 0f, 3f, null, "WaterParticles").Add<ParticleSystem>().Sound("Splash");
 		Scenes.Make("Tray", 4f, -4.2f, null, "Tray").Draw("Tray");
 		var Veggies = new GameObject[12];

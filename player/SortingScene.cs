@@ -30,7 +30,7 @@ public static class SortingScene
 		var TruckIcons = new GameObject[2];
 		for (var n = 0; n < 2; n++)
 		{
-			var Truck = Trucks[n] = Scenes.Make("Truck" + (n + 1), 15f, 0f, null, "Truck", false).Box(false, 4f, 2f);
+			var Truck = Trucks[n] = Scenes.Make("Truck" + (n + 1), 15f, 0f, null, "Truck", false).Add<Rigidbody2D>().Box(false, 4f, 2f);
 			Scenes.Make("Body", 0f, 0f, Truck).Draw("TruckBody1");
 			Scenes.Make("ItemPoint", -1.5f, 0f, Truck);
 			TruckIcons[n] = Scenes.Make("Truck" + (n + 1) + "Icon", 0f, 1.3f, Truck).Draw(null);

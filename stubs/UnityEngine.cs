@@ -347,7 +347,8 @@ namespace UnityEngine
 			{
 				for (var j = i + 1; j < All.Count; j++)
 				{
-					if (All[i].Overlaps(All[j]))
+					// As in Unity, two colliders trigger each other only when one of their objects has a Rigidbody2D.
+					if (All[i].Overlaps(All[j]) && (All[i].GetComponent<Rigidbody2D>() != null || All[j].GetComponent<Rigidbody2D>() != null))
 					{
 						Now.Add((All[i], All[j]));
 					}

@@ -63,6 +63,26 @@ public class ShapesTests : Play
 		ReturnsToSelection(1f);
 	}
 
+	/// <summary>Only a collider with a Rigidbody2D triggers: a biscuit dragged over its twin leaves it be.</summary>
+	[Fact]
+	public void BiscuitDraggedOverItsTwinFeedsTheCharacterAndLeavesTheTwin()
+	{
+		RollDough();
+		CutAll();
+		Do("wait 1.6");
+		var Character = Live<CharScript>()[0];
+		var Pair = Live<BuiscuitScript>().Where(b => b.tag == Character.tag).OrderByDescending(b => At(b).y).ToArray();
+		var Lies = At(Pair[1]);
+		Pointer("down", At(Pair[0]));
+		Pointer("move", Lies);
+		Pointer("move", At(Character));
+		Do("up", "wait 1");
+		Assert.True(Said(Character.name + " plays sound Yum"));
+		Assert.False(Pair[0].activeSelf);
+		Assert.True(Pair[1].activeSelf);
+		Assert.Equal(Lies, At(Pair[1]));
+	}
+
 	[Fact]
 	public void DroppedCuttersAndBiscuitsGoBackAndBiscuitsWaitForTheCharacters()
 	{
