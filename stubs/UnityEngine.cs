@@ -318,6 +318,15 @@ namespace UnityEngine
 				{
 					Text.Append(" sprite " + Sprite.name);
 				}
+				var Scale = new Vector2(1f, 1f);
+				for (var Part = Shown.transform; Part != null; Part = Part.parent)
+				{
+					Scale = new Vector2(Scale.x * Part.localScale.x, Scale.y * Part.localScale.y);
+				}
+				if (Scale.x != 1f || Scale.y != 1f)
+				{
+					Text.AppendFormat(" scale {0:0.##} x {1:0.##}", Scale.x, Scale.y);
+				}
 				if (Renderer != null)
 				{
 					Text.AppendFormat(" alpha {0:0.##}{1}", Renderer.color.a, Renderer.enabled ? "" : " (hidden)");

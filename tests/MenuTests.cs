@@ -54,6 +54,18 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void BackgroundIsStretchedToFillTheView()
+	{
+		Do("wait 1.1");
+		var Before = System.Console.Out;
+		var Printed = new System.IO.StringWriter();
+		System.Console.SetOut(Printed);
+		Do("show");
+		System.Console.SetOut(Before);
+		Assert.Contains("Background [Untagged] at (0, 0) sprite MenuBackground scale 17.78 x 10 ", Printed.ToString());
+	}
+
+	[Fact]
 	public void PlayOpensTheLevelSelectionAfterASecond()
 	{
 		Do("wait 1.1", "button MainMenu OpenSelectionCall", "wait 0.9");
