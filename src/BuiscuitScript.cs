@@ -42,7 +42,6 @@ public class BuiscuitScript : MonoBehaviour {
 		{
 			MoveBack = true;
 			AllowMove = false;
-			IsFirstClick = true;
 		}
 		if (MoveBack == true) 
 		{

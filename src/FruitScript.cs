@@ -60,7 +60,6 @@ public class FruitScript : MonoBehaviour {
 		{
 			MoveBack = true;
 			AllowMove = false;
-			IsFirstClick = true;
 		}
 
 		if (MoveBack == true) 
@@ -74,6 +73,7 @@ public class FruitScript : MonoBehaviour {
 			else
 			{
 				MoveBack = false;
+				IsFirstClick = true;
 				transform.position = TargetPos;
 			}
 		}

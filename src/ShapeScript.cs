@@ -42,7 +42,6 @@ public class ShapeScript : MonoBehaviour
 		{
 			MoveBack = true;
 			AllowMove = false;
-			IsFirstClick = true;
 		}
 
 		if(MoveBack)

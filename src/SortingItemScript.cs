@@ -6,8 +6,8 @@ public class SortingItemScript : MonoBehaviour {
 
 	private bool AllowMove ;
     /// <summary>
-    /// IsFirstClick lets one press start only one drag. It is reset on release and when the item is
-    /// back at its slot.
+    /// IsFirstClick lets one press start only one drag. It is reset when the item is back at its
+    /// slot.
     /// </summary>
     private bool IsFirstClick;
 	private bool AllowSlide;
@@ -58,7 +58,6 @@ public class SortingItemScript : MonoBehaviour {
 			// it resumes sliding.
 			MoveBack = true;
 			AllowMove = false;
-            IsFirstClick = true;
         }
 		
 		//Move Back

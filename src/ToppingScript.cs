@@ -65,7 +65,6 @@ public class ToppingScript : MonoBehaviour {
 
 			AllowMove = false;
 
-			IsFirstClick = true;
 			PlaceHolder.SetActive (false);
 		}
 
@@ -76,6 +75,7 @@ public class ToppingScript : MonoBehaviour {
 			} else {
 
 				MoveBack = false;
+				IsFirstClick = true;
 			}
 		}
 

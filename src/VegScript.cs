@@ -73,7 +73,6 @@ public class VegScript : MonoBehaviour
         {
             MoveBack = true;
             AllowMove = false;
-            IsFirstClick = true;
 
             // Cancels the pending DisableHand call so the hand shown below is not hidden a moment
             // later.
@@ -96,6 +95,7 @@ public class VegScript : MonoBehaviour
                 transform.SetParent(Hand.transform);
                 GetComponent<Animator>().enabled = true;
                 MoveBack = false;
+                IsFirstClick = true;
             }
 
             Debug.Log(Vector2.Distance(transform.position, TargetPos));
@@ -105,7 +105,7 @@ public class VegScript : MonoBehaviour
     void OnMouseDown()
     {
 
-        // Only one pick-up per drag; the flag is set again on release.
+        // Only one pick-up per drag; the flag is set again once the item is back in the hand.
         if (IsFirstClick)
         {
             IsFirstClick = false;

@@ -137,6 +137,7 @@ public class SilhouettesTests : Play
 		ReturnsToSelection(1f);
 	}
 
+	/// <summary>A tap while the vegetable glides back starts no new drag.</summary>
 	[Fact]
 	public void DirtyVegetableDoesNotSnapAndGoesBackIntoTheHand()
 	{
@@ -144,9 +145,13 @@ public class SilhouettesTests : Play
 		Do("wait 2.1");
 		var Veg = Live<VegScript>().Single();
 		var Place = Veg.GetComponent<VegScript>().PlaceHolder;
-		Drag(At(Veg), At(Place));
+		var Start = At(Veg);
+		Drag(Start, At(Place));
 		Assert.NotEqual(At(Place), At(Veg));
+		Do("wait 0.1");
+		Drag(At(Veg), new Vector2(0f, -4f));
 		Do("wait 1.5");
+		Assert.True(Vector2.Distance(Start, At(Veg)) < 0.1f);
 		Assert.True(Engine.Find("Hand").activeSelf);
 		Assert.Same(Engine.Find("Hand").transform, Veg.transform.parent);
 		Wash();
