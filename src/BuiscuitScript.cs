@@ -101,6 +101,7 @@ public class BuiscuitScript : MonoBehaviour {
 		if (AllowCollide == true && Hit.tag == gameObject.tag) 
 		{
 			AllowMove = false;
+			MoveBack = false;
 			AllowCollide = false;
 			gameObject.transform.position = Hit.transform.position;
 			FallTargetPos = new Vector2 (gameObject.transform.position.x, -5f);

@@ -96,6 +96,7 @@ public class ShapeScript : MonoBehaviour
 			if(Hit.tag == ObjectTag.ToString())
 			{
 				AllowMove = false;
+				MoveBack = false;
 				AllowCollide = false;
 
 				// The outline is hidden so it cannot be matched a second time.

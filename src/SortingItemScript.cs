@@ -154,9 +154,10 @@ public class SortingItemScript : MonoBehaviour {
 			// Check For the same Item
 			if(Hit.GetComponent<TruckScript>().TagToMatch == TagToMatch)
 			{
-				// AllowSlide is still false from pickup and MoveBack is never set, so the item
+				// AllowSlide is still false from pickup and MoveBack is cleared, so the item
 				// stays on the truck.
 				AllowMove = false;
+				MoveBack = false;
 				AllowPlace = true;
 				// A random x offset of 0.25 to 1.5 from the truck's second child spreads the items
 				// out. Parenting makes them move with the truck.

@@ -217,6 +217,19 @@ public class SortingTests : Play
 			Assert.NotEqual(Before, At(Item).x);
 		}
 	}
+
+	[Fact]
+	public void ItemSlidingBackOverItsTruckIsPlacedOnIt()
+	{
+		OpenLevel("Sorting");
+		Do("wait 7");
+		var Item = OnBelt()[0];
+		var Truck = At(TruckFor(Item, true));
+		var Slot = At(Item.GetComponent<SortingItemScript>().PlaceHolder);
+		DropAt(Item, new Vector2(Truck.x + (Truck.x - Slot.x) * 0.3f, Truck.y + (Truck.y - Slot.y) * 0.3f));
+		Assert.Same(TruckFor(Item, true).transform, Item.transform.parent);
+		Assert.Equal("ItemOnPlaced", Item.transform.GetChild(0).GetComponent<Animator>().State);
+	}
 }
 
 public class RestartTests : Play

@@ -83,6 +83,7 @@ public class ShapesTests : Play
 		Assert.Equal(Lies, At(Pair[1]));
 	}
 
+	/// <summary>A cutter that slides back over its outline stops there and bakes.</summary>
 	[Fact]
 	public void DroppedCuttersAndBiscuitsGoBackAndBiscuitsWaitForTheCharacters()
 	{
@@ -92,10 +93,14 @@ public class ShapesTests : Play
 		var Start = At(Cutter);
 		Assert.Equal(Spot, DropAt(Cutter, Spot));
 		Assert.Equal(Start, At(Cutter));
-		Drag(Start, At(Outlines(Cutter)[0]));
+		var Outline = Outlines(Cutter).OrderBy(o => At(o).y).First();
+		DropAt(Cutter, new Vector2(Start.x, -4f));
+		Assert.Equal(At(Outline), At(Cutter));
 		Do("wait 2.5");
 		var Biscuit = Live<BuiscuitScript>().Single();
 		var Lies = At(Biscuit);
+		Assert.Equal(At(Outline), Lies);
+		Assert.Equal(Start, At(Cutter));
 		Assert.Equal(Lies, DropAt(Biscuit, Spot));
 		CutAll();
 		Do("wait 1.6");
