@@ -38,9 +38,9 @@ public class FunnyStoreLevelManagerScript : MonoBehaviour {
 	{
 		for (int t = FruitIndex.Length - 1; t > 0; t--) 
 		{
-			// Range excludes t, so an item never stays in place; this gives a random cyclic order
-			// rather than a uniform shuffle.
-			int r = Random.Range (0, t);
+			// Range excludes its max, so t + 1 lets an item stay in place and the shuffle is
+			// uniform.
+			int r = Random.Range (0, t + 1);
 			int tmp =  FruitIndex[t];
 			FruitIndex[t] = FruitIndex[r];
 			FruitIndex[r] = tmp;
@@ -50,7 +50,7 @@ public class FunnyStoreLevelManagerScript : MonoBehaviour {
 		// Shuffles the placeholders so each fruit's outline lands at a random spot.
 		for (int t = Placeholders.Length - 1; t > 0; t--) 
 		{
-			int r = Random.Range (0, t);
+			int r = Random.Range (0, t + 1);
 			GameObject tmp = Placeholders[t];
 			Placeholders[t] = Placeholders[r];
 			Placeholders[r] = tmp;

@@ -60,9 +60,9 @@ public class SilhouettesLevelManagerScript : MonoBehaviour {
 		//For Veg Index
 		for( int i = VegIndex.Length -1; i > 0; i--)
 		{
-			// The int overload of Random.Range excludes its max, so j is always below i and every
-			// slot swaps with an earlier one.
-			int j = Random.Range(0,i);
+			// The int overload of Random.Range excludes its max, so i + 1 lets a slot keep its own
+			// entry.
+			int j = Random.Range(0,i + 1);
 			
 			int temp = VegIndex[i];
 			VegIndex[i]=VegIndex[j];
@@ -72,7 +72,7 @@ public class SilhouettesLevelManagerScript : MonoBehaviour {
 		//For Placeholders
 		for( int i = Placeholders.Length -1; i > 0; i--)
 		{
-			int j = Random.Range(0,i);
+			int j = Random.Range(0,i + 1);
 			
 			GameObject temp = Placeholders[i];
 			Placeholders[i]=Placeholders[j];

@@ -46,11 +46,11 @@ public class SortingLevelManagerScript : MonoBehaviour {
 
 	void GenerateRandom() {
 
-		// Random.Range with ints excludes the upper bound, so r is always below i and an element
-		// never stays in place; the first two entries are still always two different kinds.
+		// Random.Range with ints excludes the upper bound, so i + 1 lets an element stay in place;
+		// the first two entries are always two different kinds.
 		for(int i = ItemIndex.Length - 1; i > 0; i--)
 		{
-			int r = Random.Range(0, i);
+			int r = Random.Range(0, i + 1);
 			int tmp = ItemIndex[i];
 			ItemIndex[i] = ItemIndex[r];
 			ItemIndex[r] = tmp;
