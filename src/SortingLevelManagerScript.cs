@@ -59,15 +59,21 @@ public class SortingLevelManagerScript : MonoBehaviour {
 		Truck1Icon.GetComponent<SpriteRenderer>().sprite = ItemIcons[ItemIndex[0]];
 		Truck2Icon.GetComponent<SpriteRenderer>().sprite = ItemIcons[ItemIndex[1]];
 
-		// Icons for kinds 5 and up are drawn at 0.4 scale on the truck.
+		// Icons for kinds 5 and up are drawn at 0.4 scale on the truck, the others at full scale.
 		if (ItemIndex[0] >= 5) {
 
 			Truck1Icon.transform.localScale = new Vector2 (0.4f, 0.4f);
+		} else {
+
+			Truck1Icon.transform.localScale = new Vector2 (1f, 1f);
 		}
 
 		if (ItemIndex[1] >= 5) {
 
 			Truck2Icon.transform.localScale = new Vector2 (0.4f, 0.4f);
+		} else {
+
+			Truck2Icon.transform.localScale = new Vector2 (1f, 1f);
 		}
 
 		StartTruck1 ();
