@@ -123,6 +123,8 @@ public class SortingLevelManagerScript : MonoBehaviour {
 
 		}
 
+		// The slot starts where its item spawns, also in the second round.
+		Placeholders [ItemCount].transform.position = new Vector2 (-8, -4);
 		ItemCount++;
 
 		// Six items per round matches the three each truck needs before it reports finished.

@@ -179,6 +179,7 @@ public class SortingTests : Play
 		{
 			Do("wait 7.5");
 			Assert.Equal(6, OnBelt().Length);
+			Assert.All(OnBelt(), i => Assert.True(Vector2.Distance(At(i), At(i.GetComponent<SortingItemScript>().PlaceHolder)) < 0.1f));
 			foreach (var Truck in Live<TruckScript>())
 			{
 				var Item = OnBelt().First(i => i.GetComponent<SortingItemScript>().TagToMatch == Truck.GetComponent<TruckScript>().TagToMatch);
