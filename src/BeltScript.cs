@@ -14,13 +14,13 @@ public class BeltScript : MonoBehaviour {
 
 	void Update () 
 	{
-		float NewY;
+		float NewX;
 
 		// Once past x 15, the segment jumps to sit one sprite width left of its predecessor.
 		if (transform.position.x >= 15f) 
 		{
-			NewY = PredecessorBelt.transform.position.x - PredecessorBelt.GetComponent<SpriteRenderer> ().sprite.bounds.size.x;
-			transform.position = new Vector2 (NewY, transform.position.y);
+			NewX = PredecessorBelt.transform.position.x - PredecessorBelt.GetComponent<SpriteRenderer> ().sprite.bounds.size.x;
+			transform.position = new Vector2 (NewX, transform.position.y);
 		}
 
 		transform.position = Vector2.MoveTowards (transform.position, new Vector2 (15f, transform.position.y), 3f * Time.deltaTime);
