@@ -89,7 +89,7 @@ public class SilhouettesLevelManagerScript : MonoBehaviour {
 	void SpawnVeg()
 	{
 		// Spawn Veg Based on Count
-        Temp = (GameObject)Instantiate(Veggies[VegIndex[VegCount]], new Vector2(Hand.transform.position.x + 1.0f, Hand.transform.position.y - 1.1f), Quaternion.identity);
+        Temp = Instantiate(Veggies[VegIndex[VegCount]], new Vector2(Hand.transform.position.x + 1.0f, Hand.transform.position.y - 1.1f), Quaternion.identity);
         Temp.transform.localScale = new Vector2(1.0f, 1.0f);
         Temp.transform.SetParent(Hand.transform);
 		// Pass Proper Placeholder to Veg object
@@ -111,7 +111,7 @@ public class SilhouettesLevelManagerScript : MonoBehaviour {
             // Grey at alpha 100 of 255 (about 40%) turns the veg sprite into a shadow outline.
             Placeholders[i].GetComponent<SpriteRenderer>().color = new Color32(155, 155, 155, 100);
             // The scale goes on the parent so the outline matches the size of its veg prefab.
-            Placeholders[i].transform.parent.localScale = (Veggies[VegIndex[i]].transform.localScale);
+            Placeholders[i].transform.parent.localScale = Veggies[VegIndex[i]].transform.localScale;
         }
 	}
 
