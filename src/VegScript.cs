@@ -1,9 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
-using UnityEngine.Networking;
-using UnityEngine.Video;
-using System.Net.NetworkInformation;
 
 public class VegScript : MonoBehaviour
 {

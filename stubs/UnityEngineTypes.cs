@@ -240,8 +240,3 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
 	}
 }
-
-// VegScript imports these two namespaces and uses nothing from them.
-namespace UnityEngine.Networking { class Unused { } }
-
-namespace UnityEngine.Video { class Unused { } }
